@@ -196,15 +196,14 @@ namespace Demo_TelraTra
 
 		private void Form1_Load(object sender, EventArgs e)
 		{
-			// _BarberPole is initialised before the SetCursor calls that register its images; the
-			// button handler then draws it as a random pick from what was registered.
-			TelraTra.InitCursor_X(TelraTra.Cursors._BarberPole);
-			// Both .ani images are registered under _BarberPole, so the random button can show
-			// either one.
-			TelraTra.SetCursor(TelraTra.Cursors._BarberPole, true, "Demo_Cursors.barber.ani", true);
-			TelraTra.SetCursor(TelraTra.Cursors._BarberPole, true, "Demo_Cursors.drum.ani", true);
+			// InitCursor_X fills the _X_Random_Busy pool with the library's seven animations before
+			// the SetCursor calls below add to it; the button handler then draws one at random.
+			TelraTra.InitCursor_X(TelraTra.Cursors._X_Random_Busy);
+			// Both .ani images join the _X_Random_Busy pool, so the random button can show them too.
+			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, true, "Demo_Cursors.barber.ani", true);
+			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, true, "Demo_Cursors.drum.ani", true);
 			// ALSO FAILS UNLESS YOU HAVE IT....
-			TelraTra.SetCursor(TelraTra.Cursors._BarberPole, @".\dinosaur.ani");
+			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, @".\dinosaur.ani");
 
 			//the following, actually come included in the demo DLL, but it's just as easy to load
 			//up to use
@@ -255,7 +254,7 @@ namespace Demo_TelraTra
 
 		private void btnRandom_Click(object sender, EventArgs e)
 		{
-			this.Cursor = TelraTra.GetCursor(TelraTra.Cursors._BarberPole);
+			this.Cursor = TelraTra.GetCursor(TelraTra.Cursors._X_Random_Busy);
 		}
 
 		private void btnWindows_WaitCursor_Click(object sender, EventArgs e)
