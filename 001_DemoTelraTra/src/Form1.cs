@@ -202,7 +202,7 @@ namespace Demo_TelraTra
 			// Both .ani images join the _X_Random_Busy pool, so the random button can show them too.
 			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, true, "Demo_Cursors.barber.ani", true);
 			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, true, "Demo_Cursors.drum.ani", true);
-			// ALSO FAILS UNLESS YOU HAVE IT....
+			// The build copies dinosaur.ani beside the program, which runs in that folder.
 			TelraTra.SetCursor(TelraTra.Cursors._X_Random_Busy, @".\dinosaur.ani");
 
 			//the following, actually come included in the demo DLL, but it's just as easy to load

@@ -520,6 +520,7 @@ namespace WelveVo.TelraTra
 					catch (Exception errs)
 					{
 						GetResourceCursor = null;
+						theResourceStream.Position = 0;
 						byte[] buffer = new byte[checked((int)(theResourceStream.Length - 1L) + 1)];
 						theResourceStream.Read(buffer, 0, Convert.ToInt32(theResourceStream.Length));
 						GetResourceCursor = TelraTra.FromResource_ByteArray(buffer);
@@ -527,7 +528,6 @@ namespace WelveVo.TelraTra
 				}
 				finally
 				{
-					theResourceStream.Flush();
 					theResourceStream.Close();
 				}
 			}
