@@ -282,7 +282,7 @@ namespace Demo_TelraTra
 			list.AddRange(TelraTra.ResourcesManifest(false));
 			// Each entry is followed by this pair of characters, so the message box shows one
 			// entry per line.
-			const string delimeter = "\n\r";
+			const string delimeter = "\r\n";
 			string consolationSting = "";
 			// An empty entry makes a blank line between the program's list and the library's list.
 			foreach(string entry in list)
