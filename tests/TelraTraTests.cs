@@ -29,8 +29,9 @@ namespace TelraTraTests
 			var drawn = new HashSet<Cursor>();
 			for (int i = 0; i < 150; i++)
 			{
-				AssertLoaded(draw());
-				drawn.Add(draw());
+				Cursor cursor = draw();
+				AssertLoaded(cursor);
+				drawn.Add(cursor);
 			}
 			return drawn;
 		}
