@@ -87,6 +87,16 @@ namespace TelraTraTests
 		[Fact]
 		public void StaticConstructorFillsTheCustomSlotsFromTheLibrary()
 		{
+			// An instance left to the collector must not clear the shared slots.
+			try
+			{
+				Activator.CreateInstance(typeof(TelraTra));
+			}
+			catch (MissingMethodException)
+			{
+			}
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			AssertLoaded(TelraTra.GetCursor(TelraTra.Cursors._Busy));
 			AssertLoaded(TelraTra.GetCursor(TelraTra.Cursors._Grab));
 			AssertLoaded(TelraTra.GetCursor(TelraTra.Cursors._GrabRelease));

@@ -29,9 +29,10 @@ namespace WelveVo.TelraTra
 		static Cursor[]? theCursors;
 		static ArrayList? theCursors_X_Random_Busy = new ArrayList();
 		static readonly object mutex_GetCursor = new object[0];
-		static readonly object mutex_SetCursor_Resource = new object[0];
-		static readonly object mutex_SetCursor_File = new object[0];
-		static readonly object mutex_SetCursor_Cursor = new object[0];
+		// The slots and the pool are read and changed under this one lock.
+		static readonly object mutex_SetCursor_Resource = mutex_GetCursor;
+		static readonly object mutex_SetCursor_File = mutex_GetCursor;
+		static readonly object mutex_SetCursor_Cursor = mutex_GetCursor;
 
         [DllImport("user32.dll", EntryPoint = "LoadCursorFromFileW", CharSet = CharSet.Unicode)]
         static extern IntPtr LoadCursorFromFile(string str);
@@ -65,6 +66,10 @@ namespace WelveVo.TelraTra
                 SetCursor(Cursors._Normal, true, "Cursors.arrow_l_blue.cur", true);          // https://icon-icons.com/downloadimage.php?id=18815&root=270398/CUR/48x48
             if (theCursors[(int)Cursors._Normal] is null) SetCursor(Cursors._Normal, false, "Cursors.arrow_l.cur", true);
         }
+		// Only the static members are used. An instance's finalizer would clear the shared slots.
+		private TelraTra()
+		{
+		}
 		~TelraTra()
 		{
 			UnsetCursor_X(theCursors_X_Random_Busy);
@@ -249,8 +254,11 @@ namespace WelveVo.TelraTra
 			{
 				// Rebuilding drops earlier pool entries. Names that fail to load are skipped, so
 				// the pool can end up smaller than seven.
-				UnsetCursor_X(theCursors_X_Random_Busy);
-				theCursors_X_Random_Busy = new ArrayList();
+				lock (mutex_GetCursor)
+				{
+					UnsetCursor_X(theCursors_X_Random_Busy);
+					theCursors_X_Random_Busy = new ArrayList();
+				}
 				SetCursor(whichCursor, true, "Cursors.BlindMouse.ani", true);
 				SetCursor(whichCursor, true, "Cursors.counter.ani", true);
 				SetCursor(whichCursor, true, "Cursors.Cow_chewing.ani", true);
@@ -337,13 +345,16 @@ namespace WelveVo.TelraTra
         }
         public static void UnsetCursor(Cursors whichCursor)
         {
-			if (whichCursor == Cursors._X_Random_Busy)
+			lock (mutex_GetCursor)
 			{
-				UnsetCursor_X(theCursors_X_Random_Busy);
-				theCursors_X_Random_Busy = new ArrayList();
+				if (whichCursor == Cursors._X_Random_Busy)
+				{
+					UnsetCursor_X(theCursors_X_Random_Busy);
+					theCursors_X_Random_Busy = new ArrayList();
+				}
+				else
+					theCursors[(int)whichCursor] = null;
 			}
-			else
-				theCursors[(int)whichCursor] = null;
 		}
 
 		// https://stackoverflow.com/questions/326435/unable-to-load-cursor-ani-file-in-c
