@@ -40,9 +40,7 @@ namespace WelveVo.TelraTra
         static TelraTra()
         {
             // Sizing by the enum's value count keeps (int)whichCursor in range for every member.
-            System.Array a = Enum.GetValues(typeof(Cursors));
-            theCursors = new Cursor[a.Length];
-            a = null;
+            theCursors = new Cursor[Enum.GetValues(typeof(Cursors)).Length];
 
             // The busy slot depends on the signed-in user name, compared lower-cased. The two
             // checks after this give fallbacks that only run while the slot is still empty, so
@@ -371,7 +369,7 @@ namespace WelveVo.TelraTra
 					if (!IntPtr.Zero.Equals(cursorHandle))
 						return new Cursor(cursorHandle);
 				}
-				catch (Exception errs)
+				catch (Exception)
 				{
 				}
 			}
@@ -424,12 +422,12 @@ namespace WelveVo.TelraTra
 			{
 				// The bytes are written to a temp file because animated cursors load only from a
 				// path. The file is deleted once the handle has been created.
-				string njk = Path.GetTempFileName();
-				FileInfo tempFile = new FileInfo(njk);
+				string tempFileName = Path.GetTempFileName();
+				FileInfo tempFile = new FileInfo(tempFileName);
 				FileStream fs = tempFile.OpenWrite();
 				fs.Write(buffer, 0, buffer.Length);
 				fs.Close();
-				Cursor? fromFile = FromFile(njk, true);
+				Cursor? fromFile = FromFile(tempFileName, true);
 				tempFile.Delete();
 				return fromFile;
 			}
@@ -444,11 +442,11 @@ namespace WelveVo.TelraTra
 		{
 			ArrayList ResourcesManifest = new ArrayList();
 			Assembly assemblyStack;
-			Type bb;
+			Type parentType;
 			if (!forCallingAssembly)
-				iGetResource.GetResourceAssembly(0, out assemblyStack, out bb);
+				iGetResource.GetResourceAssembly(0, out assemblyStack, out parentType);
 			else
-				iGetResource.GetResourceAssembly(1, out assemblyStack, out bb);
+				iGetResource.GetResourceAssembly(1, out assemblyStack, out parentType);
 			foreach (string currentResource in assemblyStack.GetManifestResourceNames())
 				if ((currentResource.ToLower().EndsWith(".ani") || currentResource.ToLower().EndsWith(".cur")))
 					ResourcesManifest.Add(currentResource);
@@ -491,7 +489,7 @@ namespace WelveVo.TelraTra
 					if (File.Exists(xPathName))
 						FileExists = true;
 				}
-				catch (Exception errs)
+				catch (Exception)
 				{
 					FileExists = false;
 				}
@@ -503,10 +501,9 @@ namespace WelveVo.TelraTra
 			Stream stream = GetResourceStream(traceFrame + 1, fileName, caseSensitive);
 			if (stream is not null)
 			{
-				// The buffer length equals the stream length. For a 10-byte stream, (10 - 1) + 1 =
-				// 10. checked throws OverflowException for streams longer than int.MaxValue.
-				byte[] buffer = new byte[checked((int)(stream.Length - 1L) + 1)];
-				stream.Read(buffer, 0, Convert.ToInt32(stream.Length));
+				// checked throws OverflowException for streams longer than int.MaxValue.
+				byte[] buffer = new byte[checked((int)stream.Length)];
+				stream.Read(buffer, 0, buffer.Length);
 				stream.Flush();
 				stream.Close();
 				return buffer;
@@ -528,12 +525,12 @@ namespace WelveVo.TelraTra
 						// loaded again through the temp-file route.
 						GetResourceCursor = new Cursor(theResourceStream);
 					}
-					catch (Exception errs)
+					catch (Exception)
 					{
 						GetResourceCursor = null;
 						theResourceStream.Position = 0;
-						byte[] buffer = new byte[checked((int)(theResourceStream.Length - 1L) + 1)];
-						theResourceStream.Read(buffer, 0, Convert.ToInt32(theResourceStream.Length));
+						byte[] buffer = new byte[checked((int)theResourceStream.Length)];
+						theResourceStream.Read(buffer, 0, buffer.Length);
 						GetResourceCursor = TelraTra.FromResource_ByteArray(buffer);
 					}
 				}
@@ -561,10 +558,10 @@ namespace WelveVo.TelraTra
 			// searched and, for case-sensitive lookups, the namespace prefixed to fileName.
 			StackFrame frame = traceStack.GetFrame(traceFrame + 1);
 			MethodBase methodStack = frame.GetMethod();
-			Type bb = methodStack.DeclaringType;
-			Assembly assemblyStack = bb.Assembly;
+			Type parentType = methodStack.DeclaringType;
+			Assembly assemblyStack = parentType.Assembly;
 			if (caseSensitive)
-				return GetResourceStream(assemblyStack, bb.Namespace, fileName);
+				return GetResourceStream(assemblyStack, parentType.Namespace, fileName);
 			else
 				return GetResourceStream_AnyCase(assemblyStack, fileName);
 		}
@@ -578,7 +575,7 @@ namespace WelveVo.TelraTra
 				// "WelveVo.TelraTra.Cursors.arrow_l.cur".
 				GetResourceStream = assembly.GetManifestResourceStream(namespaceName + "." + fileName);
 			}
-			catch (Exception errs)
+			catch (Exception)
 			{
 				GetResourceStream!.Flush();
 				GetResourceStream.Close();
@@ -600,7 +597,7 @@ namespace WelveVo.TelraTra
 					{
 						GetResourceStream_AnyCase = assembly.GetManifestResourceStream(resourceName);
 					}
-					catch (Exception errs)
+					catch (Exception)
 					{
                         GetResourceStream_AnyCase!.Flush();
                         GetResourceStream_AnyCase.Close();
