@@ -28,11 +28,8 @@ namespace WelveVo.TelraTra
 		static Random _X_Random = new Random();
 		static Cursor[]? theCursors;
 		static ArrayList? theCursors_X_Random_Busy = new ArrayList();
-		static readonly object mutex_GetCursor = new object[0];
 		// The slots and the pool are read and changed under this one lock.
-		static readonly object mutex_SetCursor_Resource = mutex_GetCursor;
-		static readonly object mutex_SetCursor_File = mutex_GetCursor;
-		static readonly object mutex_SetCursor_Cursor = mutex_GetCursor;
+		static readonly object mutex_Cursors = new object[0];
 
         [DllImport("user32.dll", EntryPoint = "LoadCursorFromFileW", CharSet = CharSet.Unicode)]
         static extern IntPtr LoadCursorFromFile(string str);
@@ -79,7 +76,7 @@ namespace WelveVo.TelraTra
 		public static Cursor GetCursor(Cursors whichCursor)
 		{
 			Cursor GetCursor;
-			lock (mutex_GetCursor)
+			lock (mutex_Cursors)
 			{
 				// _X_Random_Busy is never read from the array. It draws from the random pool,
 				// which stays empty until InitCursor_X or SetCursor adds to it.
@@ -252,7 +249,7 @@ namespace WelveVo.TelraTra
 			{
 				// Rebuilding drops earlier pool entries. Names that fail to load are skipped, so
 				// the pool can end up smaller than seven.
-				lock (mutex_GetCursor)
+				lock (mutex_Cursors)
 				{
 					UnsetCursor_X(theCursors_X_Random_Busy);
 					theCursors_X_Random_Busy = new ArrayList();
@@ -271,7 +268,7 @@ namespace WelveVo.TelraTra
 			// cur is an anonymous icon that can be indicated by any appropriate extension
 			// ani is an animated image that MUST be indicated by the ani-extension
 			// or has anonymous content of type 'RIFF' a RIFF file with fourCC type 'ACON'
-			lock (mutex_SetCursor_Resource)
+			lock (mutex_Cursors)
 			{
 
 				Cursor? theSetCursor = null;
@@ -319,7 +316,7 @@ namespace WelveVo.TelraTra
 		}
 		public static void SetCursor(Cursors whichCursor, string fileName)
 		{
-			lock (mutex_SetCursor_File)
+			lock (mutex_Cursors)
 			{
 				Cursor? theSetCursor = FromFile(fileName, true);
 				if (theSetCursor is not null)
@@ -332,7 +329,7 @@ namespace WelveVo.TelraTra
 		}
         public static void SetCursor(Cursors whichCursor, Cursor theCursor)
         {
-            lock (mutex_SetCursor_Cursor)
+            lock (mutex_Cursors)
             {
                 if (whichCursor == Cursors._X_Random_Busy)
                     theCursors_X_Random_Busy.Add(theCursor);
@@ -343,7 +340,7 @@ namespace WelveVo.TelraTra
         }
         public static void UnsetCursor(Cursors whichCursor)
         {
-			lock (mutex_GetCursor)
+			lock (mutex_Cursors)
 			{
 				if (whichCursor == Cursors._X_Random_Busy)
 				{
