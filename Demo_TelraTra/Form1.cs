@@ -282,12 +282,12 @@ namespace Demo_TelraTra
 			list.AddRange(TelraTra.ResourcesManifest(false));
 			// Each entry is followed by this pair of characters, so the message box shows one
 			// entry per line.
-			const string delimeter = "\r\n";
-			string consolationSting = "";
+			const string delimiter = "\r\n";
+			string manifestText = "";
 			// An empty entry makes a blank line between the program's list and the library's list.
 			foreach(string entry in list)
-				consolationSting += entry + delimeter;
-			MessageBox.Show(consolationSting);
+				manifestText += entry + delimiter;
+			MessageBox.Show(manifestText);
 		}
 	}
 }
